@@ -56,7 +56,7 @@ namespace TorneVik
                 var headerContent = new Grid();
                 // A dynamic resource keeps the padding in step if "defaultPadding" is replaced at
                 // runtime.
-                headerContent.SetDynamicResource(Layout.PaddingProperty, "defaultPadding");
+                headerContent.SetDynamicResource(Xamarin.Forms.Layout.PaddingProperty, "defaultPadding");
                 headerContent.Children.Add(headerLabel);
 
                 // Children added later sit on top, so the bar is a full-width background behind

@@ -8,33 +8,8 @@ using Plugin.GoogleAnalytics;
 
 namespace TorneVik
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AquaparkyPage : ContentPage
     {
-        public AquaparkyPage()
-        {
-            InitializeComponent();
-
-            // The identifier has to be set before RefreshData, which runs right after it.
-            ListViewDB._ListViewIdentifier = GlobalResources.AQUAPARK_LIST;
-
-            ListViewDB.RefreshData(UserPermission.geoLong, UserPermission.geoLat);
-
-            // Runs without being awaited, so the constructor returns before the service answers
-            // and the rows fill in later.
-            RefreshListView(UserPermission.geoLong, UserPermission.geoLat);
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-
-            BackgroundGeneral.Source = ImageSource.FromFile("Background.jpg");
-
-            m_stackVorProgress.Spacing = Device.RuntimePlatform == Device.Android ? GlobalResources.SPACING_ANDROID : GlobalResources.SPACING_IOS;
-            m_stackName.Spacing = Device.RuntimePlatform == Device.Android ? GlobalResources.SPACING_ANDROID : GlobalResources.SPACING_IOS;
-        }
-
         #region ---- HANDLING GEO-POSITION ----
 
         /// <summary>
@@ -109,7 +84,7 @@ namespace TorneVik
             grid.ColumnDefinitions.Add(imageColumn);
 
             StackLayout stackInfo = new StackLayout { VerticalOptions = LayoutOptions.Center };
-            stackInfo.SetDynamicResource(Layout.PaddingProperty, "listPadding");
+            stackInfo.SetDynamicResource(Xamarin.Forms.Layout.PaddingProperty, "listPadding");
 
             Label labelName = new Label
             {

@@ -18,13 +18,29 @@ namespace TorneVik
             // This page shows no back button, so the toolbar is the only way out.
             NavigationPage.SetHasBackButton(this, false);
             NavigationPage.SetBackButtonTitle(this, "");
+
+            // The identifier has to be set before RefreshData, which runs right after it.
+            ListViewDB._ListViewIdentifier = GlobalResources.AQUAPARK_LIST;
+
+            ListViewDB.RefreshData(UserPermission.geoLong, UserPermission.geoLat);
+
+            // Runs without being awaited, so the constructor returns before the service answers
+            // and the rows fill in later.
+            RefreshListView(UserPermission.geoLong, UserPermission.geoLat);
         }
 
         protected override void OnAppearing()
         {
+            base.OnAppearing();
+
             // The binding context is set on every appearance rather than once in the constructor.
             base.BindingContext = Parametre.AppDataSummer;
             GoogleAnalytics.Current.Tracker.SendView("MainPage - Akvaparky");
+
+            BackgroundGeneral.Source = ImageSource.FromFile("Background.jpg");
+
+            m_stackVorProgress.Spacing = Device.RuntimePlatform == Device.Android ? GlobalResources.SPACING_ANDROID : GlobalResources.SPACING_IOS;
+            m_stackName.Spacing = Device.RuntimePlatform == Device.Android ? GlobalResources.SPACING_ANDROID : GlobalResources.SPACING_IOS;
         }
 
         private void FilterList(object sender, TextChangedEventArgs e)

@@ -6,10 +6,41 @@ namespace TorneVik {
     public partial class AquaparkyPage : ContentPage {
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private SearchBar searchBar;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private Image BackgroundGeneral;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private StackLayout m_stackVorProgress;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private StackLayout m_stackName;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private StackLayout m_pStackListView;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private Grid m_pGridFirstData;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private StackLayout m_pCustomListView;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
+        private ListView strediskaListView;
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
             var title = new Grid();
             searchBar = new SearchBar { StyleId = "searchBar" };
             strediskaListView = new ListView { StyleId = "strediskaListView" };
+            var nearestGrid = new Grid();
+            BackgroundGeneral = new Image { StyleId = "BackgroundGeneral" };
+            m_stackVorProgress = new StackLayout { StyleId = "m_stackVorProgress" };
+            m_stackName = new StackLayout { StyleId = "m_stackName" };
+            m_pStackListView = new StackLayout { StyleId = "m_pStackListView" };
+            m_pGridFirstData = new Grid { StyleId = "m_pGridFirstData" };
+            m_pCustomListView = new StackLayout { StyleId = "m_pCustomListView" };
 
             this.SetDynamicResource(VisualElement.StyleProperty, "pageStyle");
             Shell.SetFlyoutBehavior(this, FlyoutBehavior.Disabled);
@@ -36,6 +67,7 @@ namespace TorneVik {
             title.RowSpacing = 0d;
             title.SetDynamicResource(VisualElement.BackgroundColorProperty, "App2Color");
             title.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            title.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             title.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
 
             searchBar.Placeholder = (string)((IMarkupExtension)new TranslateExtension { Text = "xSearch" }).ProvideValue(null);
@@ -43,7 +75,36 @@ namespace TorneVik {
             searchBar.TextChanged += this.FilterList;
             title.Children.Add(searchBar);
 
-            Grid.SetRow(strediskaListView, 1);
+            // The water parks nearest the stored position, above the grouped list.
+            Grid.SetRow(nearestGrid, 1);
+            BackgroundGeneral.Aspect = Aspect.AspectFill;
+            nearestGrid.Children.Add(BackgroundGeneral);
+
+            m_stackVorProgress.SetDynamicResource(Xamarin.Forms.Layout.PaddingProperty, "defaultPadding");
+
+            m_stackName.Orientation = StackOrientation.Horizontal;
+            var nameIcon = new Label { FontFamily = "FA-S", VerticalOptions = LayoutOptions.Center };
+            nameIcon.SetDynamicResource(Label.TextProperty, "IconPool");
+            nameIcon.SetDynamicResource(Label.TextColorProperty, "App4Color");
+            m_stackName.Children.Add(nameIcon);
+            var nameLabel = new Label { FontAttributes = FontAttributes.Bold };
+            nameLabel.Text = (string)((IMarkupExtension)new TranslateExtension { Text = "txtMojaPoloha" }).ProvideValue(null);
+            nameLabel.SetDynamicResource(VisualElement.StyleProperty, "labelStyleBig");
+            m_stackName.Children.Add(nameLabel);
+            m_stackVorProgress.Children.Add(m_stackName);
+
+            // The updating indicator, shown by ListViewUIFunc while the service is asked.
+            m_pStackListView.Children.Add(new ActivityIndicator { IsVisible = false, IsRunning = false });
+            m_pStackListView.Children.Add(m_pGridFirstData);
+            m_pStackListView.Children.Add(m_pCustomListView);
+            // The rows start from the ones stored by the last refresh.
+            ListViewUIFunc.ChangeListItemValue(m_pStackListView, m_pGridFirstData, m_pCustomListView, ListViewDB.Aquapark_list);
+            m_stackVorProgress.Children.Add(m_pStackListView);
+
+            nearestGrid.Children.Add(m_stackVorProgress);
+            title.Children.Add(nearestGrid);
+
+            Grid.SetRow(strediskaListView, 2);
             strediskaListView.SetBinding(ListView.ItemsSourceProperty, "Akvaparky");
             strediskaListView.SetDynamicResource(VisualElement.BackgroundColorProperty, "App2Color");
             strediskaListView.IsGroupingEnabled = true;
@@ -65,6 +126,26 @@ namespace TorneVik {
 
             title.Children.Add(strediskaListView);
             this.Content = title;
+        }
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlC", "2.0.0.0")]
+        class GroupHeaderTemplateLoader {
+            internal object[] parentValues;
+            internal AquaparkyPage root;
+
+            internal object LoadDataTemplate() {
+                return root.CreateGroupHeaderTemplate().CreateContent();
+            }
+        }
+
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlC", "2.0.0.0")]
+        class ItemTemplateLoader {
+            internal object[] parentValues;
+            internal AquaparkyPage root;
+
+            internal object LoadDataTemplate() {
+                return root.CreateAquaparkCell();
+            }
         }
     }
 }

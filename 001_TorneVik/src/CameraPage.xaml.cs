@@ -11,7 +11,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TorneVik
 {
-    [XamlFilePath("CameraPage.xaml")]
     public partial class CameraPage : ContentPage
     {
         HiCam cam;

@@ -50,7 +50,10 @@ namespace TorneVik
                     // 200 km default view.
                     var location = await Geolocation.GetLastKnownLocationAsync();
                     if (location != null)
+                    {
+                        UserPermission.geoLat = location.Latitude; UserPermission.geoLong = location.Longitude;
                         MyMap.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(location.Latitude, location.Longitude), Distance.FromKilometers(50)));
+                    }
                 }
                 // Pins are added one second after the location step; Clear first so the map holds
                 // only the pins built here.

@@ -9,7 +9,6 @@ using Xamarin.Forms.PlatformConfiguration;
 
 namespace TorneVik
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class StrediskoSummerTab2 : ContentPage
     {
         async void Obj_Clicked(object sender, EventArgs e)

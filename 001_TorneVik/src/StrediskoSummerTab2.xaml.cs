@@ -304,7 +304,7 @@ namespace TorneVik
                                 var rest = new Toolkit.RestService();
 
                                 string query =
-                                    $"https://api.openweathermap.org/data/2.5/weather?lat={selected.Loc_info.Lat}&lon={selected.Loc_info.Lon}&appid=YOUR_OPENWEATHERMAP_APP_ID&units=metric";
+                                    $"{Toolkit.Parametre.OpenWeatherUrl}/data/2.5/weather?lat={selected.Loc_info.Lat}&lon={selected.Loc_info.Lon}&appid=YOUR_OPENWEATHERMAP_APP_ID&units=metric";
 
                                 var resp = await rest.GetResponse(query);
 

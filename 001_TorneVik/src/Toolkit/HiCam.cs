@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Threading.Tasks;
 
 namespace TorneVik.Toolkit
 {
@@ -89,6 +91,39 @@ namespace TorneVik.Toolkit
         }
 
         public string Camera { get { return Get_Camera(); } }
+
+        private string _CameraId;
+        /// <summary>
+        /// Id of the camera to look up with Get_Camera_Detail.
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public string CameraId
+        {
+            get { return _CameraId; }
+            set { SetProperty(ref _CameraId, value); }
+        }
+
+        /// <summary>
+        /// Fills Id, Name, Sealevel and Media from the camera with CameraId in the loaded winter
+        /// data, else in the summer data. An unknown id leaves the camera as it is.
+        /// </summary>
+        public Task Get_Camera_Detail()
+        {
+            HiCam found = new[] { Parametre.AppData, Parametre.AppDataSummer }
+                .Where(w => w != null && w.Strediska != null)
+                .SelectMany(s => s.Strediska)
+                .Where(w => w != null && w.Loc_cams != null && w.Loc_cams.Cam != null)
+                .SelectMany(s => s.Loc_cams.Cam)
+                .FirstOrDefault(f => f != null && f.Id == CameraId);
+            if (found != null)
+            {
+                Id = found.Id;
+                Name = found.Name;
+                Sealevel = found.Sealevel;
+                Media = found.Media;
+            }
+            return Task.CompletedTask;
+        }
 
     }
 

@@ -1,0 +1,34 @@
+namespace TorneVik.Toolkit
+{
+    /// <summary>
+    /// A language offered in the settings picker: its culture name and the name shown.
+    /// </summary>
+    public class Lang : ViewModelBase
+    {
+        /*
+         * locale - nazov kultury (sk-SK, en-US)
+         * name - nazov jazyka v zozname
+         */
+        string _Locale;
+        public string Locale
+        {
+            get { return _Locale; }
+            set { SetProperty(ref _Locale, value); }
+        }
+
+        string _Name;
+        public string Name
+        {
+            get { return _Name; }
+            set { SetProperty(ref _Name, value); }
+        }
+
+        /// <summary>
+        /// The picker shows an item's text, so it is the language name.
+        /// </summary>
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Android.App;
+using Android.OS;
+
+namespace TorneVik.Droid
+{
+    [Activity(Label = "TorneVik", Icon = "@mipmap/icon", Theme = "@style/MainTheme", MainLauncher = true)]
+    public class MainActivity : global::Xamarin.Forms.Platform.Android.FormsAppCompatActivity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            Xamarin.Essentials.Platform.Init(this, savedInstanceState);
+            global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
+            LoadApplication(new App());
+        }
+    }
+}

@@ -1,0 +1,197 @@
+// Stand-in for the Android phone: it launches the app's activity marked MainLauncher = true
+// as Android does (create it on the UI thread, OnCreate(null), OnStart), runs the UI thread,
+// and gives the screen after each command once the app has settled: the UI thread had
+// nothing to do for a moment, no work waits in the thread pool and no timer is pending.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using Android.App;
+using Android.OS;
+using AndroidScreen = Xamarin.Forms.Platform.Android.Screen;
+
+namespace PhoneHost
+{
+    public sealed class Phone : IDisposable
+    {
+        const int QuietMilliseconds = 300;
+        const int TimerQuietMilliseconds = 1500;
+        const int LongestWaitMilliseconds = 20000;
+
+        readonly Looper looper;
+        readonly TextWriter console;
+        readonly StringWriter written = new StringWriter();
+        readonly TextWriter writer;
+        Activity activity;
+        long timerBaseline;
+
+        Phone()
+        {
+            timerBaseline = Timer.ActiveCount;
+            looper = Looper.PrepareMainLooper();
+            console = Console.Out;
+            writer = TextWriter.Synchronized(written);
+            // What the app writes on the screen (the launchers' lines) comes with the next screen.
+            Console.SetOut(writer);
+        }
+
+        /// <summary>
+        /// Launches the app. The first page is up when this returns; Screen() waits for the app
+        /// to settle.
+        /// </summary>
+        public static Phone Start()
+        {
+            var launcher = FindLauncher();
+            var phone = new Phone();
+            try
+            {
+                phone.activity = phone.looper.Invoke(() =>
+                {
+                    var activity = (Activity)Activator.CreateInstance(launcher);
+                    activity.PerformCreate(null);
+                    activity.PerformStart();
+                    return activity;
+                });
+            }
+            catch
+            {
+                phone.Dispose();
+                throw;
+            }
+            return phone;
+        }
+
+        /// <summary>
+        /// The app closed (back on its first page).
+        /// </summary>
+        public bool IsClosed => activity.IsFinishing;
+
+        /// <summary>
+        /// The screen as it is now, without waiting.
+        /// </summary>
+        public string Glance()
+        {
+            return Written() + looper.Invoke(() => AndroidScreen.Current?.Render() ?? "");
+        }
+
+        /// <summary>
+        /// The screen once the app has settled.
+        /// </summary>
+        public string Screen()
+        {
+            Settle();
+            return Glance();
+        }
+
+        /// <summary>
+        /// Carries out one command (N, N text, back, yes, no, ok, show) and answers the screen
+        /// after it, preceded by anything the app wrote and the device's remark, if any.
+        /// </summary>
+        public string Do(string command)
+        {
+            if (IsClosed)
+                return "the app is closed\n";
+            string remark = looper.Invoke(() => AndroidScreen.Current?.Do(command));
+            Settle();
+            string text = Written() + (remark == null ? "" : remark + "\n");
+            return IsClosed ? text : text + looper.Invoke(() => AndroidScreen.Current?.Render() ?? "");
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                looper.Invoke(() => AndroidScreen.Current?.Close());
+            }
+            finally
+            {
+                looper.Quit();
+                Console.SetOut(console);
+            }
+        }
+
+        void Settle()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                WaitIdle();
+                if (!looper.Invoke(() => AndroidScreen.Current?.Sync() ?? false))
+                    break;
+            }
+        }
+
+        void WaitIdle()
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            long quietSince = 0;
+            var last = (looper.Activity, ThreadPool.CompletedWorkItemCount);
+            while (clock.ElapsedMilliseconds < LongestWaitMilliseconds)
+            {
+                Thread.Sleep(10);
+                var now = (looper.Activity, ThreadPool.CompletedWorkItemCount);
+                if (now != last || !looper.IsIdle || ThreadPool.PendingWorkItemCount > 0)
+                {
+                    last = now;
+                    quietSince = clock.ElapsedMilliseconds;
+                    continue;
+                }
+                long quiet = clock.ElapsedMilliseconds - quietSince;
+                // A pending timer (Task.Delay, a request's timeout) means more is coming; wait
+                // longer for it, but not for ever.
+                if (quiet >= QuietMilliseconds && Timer.ActiveCount <= timerBaseline)
+                    break;
+                if (quiet >= TimerQuietMilliseconds)
+                    break;
+            }
+            timerBaseline = Timer.ActiveCount;
+        }
+
+        string Written()
+        {
+            lock (writer)
+            {
+                var buffer = written.GetStringBuilder();
+                string text = buffer.ToString();
+                buffer.Clear();
+                return text;
+            }
+        }
+
+        // As Android reads the manifest: the activity whose [Activity] says MainLauncher = true,
+        // in the app's assemblies beside the device.
+        static Type FindLauncher()
+        {
+            string android = typeof(Activity).Assembly.GetName().Name;
+            foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll").OrderBy(f => f))
+            {
+                Assembly assembly;
+                try
+                {
+                    assembly = Assembly.Load(AssemblyName.GetAssemblyName(file));
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                if (!assembly.GetReferencedAssemblies().Any(r => r.Name == android))
+                    continue;
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (ReflectionTypeLoadException ex)
+                {
+                    types = ex.Types.Where(t => t != null).ToArray();
+                }
+                var launcher = types.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
+                    && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+                if (launcher != null)
+                    return launcher;
+            }
+            throw new InvalidOperationException("no activity with MainLauncher = true beside the device");
+        }
+    }
+}
