@@ -45,11 +45,6 @@ namespace Xamarin.Forms.Platform.Android
             screen.Sync();
         }
 
-        /// <summary>
-        /// The activity finished (back on the first page, or the app quit).
-        /// </summary>
-        public bool IsFinished => activity.IsFinishing;
-
         public void Finish()
         {
             activity.Finish();
@@ -175,8 +170,10 @@ namespace Xamarin.Forms.Platform.Android
             var output = new Output();
 
             var top = pages.FirstOrDefault(p => !(p is Shell) && !(p is NavigationPage)) ?? pages.LastOrDefault();
-            // A Shell page can hide the bar with its title and toolbar items.
-            bool navBar = top == null || !(pages[0] is Shell) || Shell.GetNavBarIsVisible(top);
+            // Only a Shell or a NavigationPage has a bar with the title and toolbar items, and
+            // its page can hide it.
+            bool navBar = top != null && (pages[0] is Shell ? Shell.GetNavBarIsVisible(top)
+                : pages[0] is NavigationPage && NavigationPage.GetHasNavigationBar(top));
             if (navBar)
                 output.Line("== " + Title(top) + " ==");
 
@@ -188,7 +185,7 @@ namespace Xamarin.Forms.Platform.Android
                     Tabs(tabbed, output);
             }
 
-            if (top != null && navBar)
+            if (navBar)
             {
                 var items = pages.Skip(pages.IndexOf(top)).SelectMany(p => p.ToolbarItems).ToList();
                 if (items.Count > 0)

@@ -1,14 +1,18 @@
 // Stand-in for the Android phone: it launches the app's activity marked MainLauncher = true
 // as Android does (create it on the UI thread, OnCreate(null), OnStart), runs the UI thread,
 // and gives the screen after each command once the app has settled: the UI thread had
-// nothing to do for a moment, no work waits in the thread pool and no timer is pending.
+// nothing to do for a moment, no work the app started runs on the thread pool, no HTTP request
+// is under way and no timer is pending.
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
 using Android.App;
+using Activity = Android.App.Activity;
 using Android.OS;
 using AndroidScreen = Xamarin.Forms.Platform.Android.Screen;
 
@@ -24,13 +28,36 @@ namespace PhoneHost
         readonly TextWriter console;
         readonly StringWriter written = new StringWriter();
         readonly TextWriter writer;
+        readonly object timerGate = new object();
+        // Set on the UI thread, so everything the app starts from it (Task.Run, awaits, timers)
+        // carries it; the host's own thread pool work (a test runner's, say) doesn't count.
+        readonly AsyncLocal<Phone> app;
         Activity activity;
         long timerBaseline;
+        int appRunning;
+        long appStarted;
+        volatile bool disposed;
 
         Phone()
         {
             timerBaseline = Timer.ActiveCount;
+            // Timers that end lower the count the device takes as settled.
+            new Thread(() =>
+            {
+                while (!disposed)
+                {
+                    long active = Timer.ActiveCount;
+                    lock (timerGate)
+                        timerBaseline = Math.Min(timerBaseline, active);
+                    Thread.Sleep(20);
+                }
+            }) { IsBackground = true, Name = "timer watch" }.Start();
+            Network.Watch();
+            app = new AsyncLocal<Phone>(AppWork);
+            // The UI thread takes the caller's execution context when it starts.
+            app.Value = this;
             looper = Looper.PrepareMainLooper();
+            app.Value = null;
             console = Console.Out;
             writer = TextWriter.Synchronized(written);
             // What the app writes on the screen (the launchers' lines) comes with the next screen.
@@ -101,6 +128,7 @@ namespace PhoneHost
 
         public void Dispose()
         {
+            disposed = true;
             try
             {
                 looper.Invoke(() => AndroidScreen.Current?.Close());
@@ -124,14 +152,14 @@ namespace PhoneHost
 
         void WaitIdle()
         {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
+            var clock = Stopwatch.StartNew();
             long quietSince = 0;
-            var last = (looper.Activity, ThreadPool.CompletedWorkItemCount);
+            var last = (looper.Activity, Interlocked.Read(ref appStarted));
             while (clock.ElapsedMilliseconds < LongestWaitMilliseconds)
             {
                 Thread.Sleep(10);
-                var now = (looper.Activity, ThreadPool.CompletedWorkItemCount);
-                if (now != last || !looper.IsIdle || ThreadPool.PendingWorkItemCount > 0)
+                var now = (looper.Activity, Interlocked.Read(ref appStarted));
+                if (now != last || !looper.IsIdle || Volatile.Read(ref appRunning) > 0 || Network.Requests > 0)
                 {
                     last = now;
                     quietSince = clock.ElapsedMilliseconds;
@@ -140,12 +168,31 @@ namespace PhoneHost
                 long quiet = clock.ElapsedMilliseconds - quietSince;
                 // A pending timer (Task.Delay, a request's timeout) means more is coming; wait
                 // longer for it, but not for ever.
-                if (quiet >= QuietMilliseconds && Timer.ActiveCount <= timerBaseline)
+                long baseline;
+                lock (timerGate)
+                    baseline = timerBaseline;
+                if (quiet >= QuietMilliseconds && Timer.ActiveCount <= baseline)
                     break;
                 if (quiet >= TimerQuietMilliseconds)
                     break;
             }
-            timerBaseline = Timer.ActiveCount;
+            // Timers still running now (an HTTP client's connection pool, say) may stay.
+            lock (timerGate)
+                timerBaseline = Timer.ActiveCount;
+        }
+
+        // A thread pool thread starts or ends running the app's work.
+        void AppWork(AsyncLocalValueChangedArgs<Phone> change)
+        {
+            if (!change.ThreadContextChanged || !Thread.CurrentThread.IsThreadPoolThread)
+                return;
+            if (change.PreviousValue == null && change.CurrentValue == this)
+            {
+                Interlocked.Increment(ref appStarted);
+                Interlocked.Increment(ref appRunning);
+            }
+            else if (change.PreviousValue == this && change.CurrentValue == null)
+                Interlocked.Decrement(ref appRunning);
         }
 
         string Written()
@@ -156,6 +203,52 @@ namespace PhoneHost
                 string text = buffer.ToString();
                 buffer.Clear();
                 return text;
+            }
+        }
+
+        // The phone's network activity: HTTP requests sent and not yet answered.
+        sealed class Network : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            static readonly HashSet<object> requests = new HashSet<object>();
+            static IDisposable subscription;
+
+            public static void Watch()
+            {
+                lock (requests)
+                    subscription = subscription ?? DiagnosticListener.AllListeners.Subscribe(new Network());
+            }
+
+            public static int Requests
+            {
+                get { lock (requests) return requests.Count; }
+            }
+
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener")
+                    listener.Subscribe(this, name => name == "System.Net.Http.Request" || name == "System.Net.Http.Response");
+            }
+
+            public void OnNext(KeyValuePair<string, object> value)
+            {
+                object id = value.Value?.GetType().GetProperty("LoggingRequestId")?.GetValue(value.Value);
+                if (id == null)
+                    return;
+                lock (requests)
+                {
+                    if (value.Key == "System.Net.Http.Request")
+                        requests.Add(id);
+                    else if (value.Key == "System.Net.Http.Response")
+                        requests.Remove(id);
+                }
+            }
+
+            public void OnCompleted()
+            {
+            }
+
+            public void OnError(Exception error)
+            {
             }
         }
 
