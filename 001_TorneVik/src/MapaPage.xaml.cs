@@ -51,7 +51,8 @@ namespace TorneVik
                     var location = await Geolocation.GetLastKnownLocationAsync();
                     if (location != null)
                     {
-                        UserPermission.geoLat = location.Latitude; UserPermission.geoLong = location.Longitude;
+                        UserPermission.geoLat = location.Latitude;
+                        UserPermission.geoLong = location.Longitude;
                         MyMap.MoveToRegion(MapSpan.FromCenterAndRadius(new Position(location.Latitude, location.Longitude), Distance.FromKilometers(50)));
                     }
                 }

@@ -37,6 +37,7 @@ namespace PhoneHost
         int appRunning;
         long appStarted;
         volatile bool disposed;
+        bool settled;
 
         Phone()
         {
@@ -120,7 +121,18 @@ namespace PhoneHost
         {
             if (IsClosed)
                 return "the app is closed\n";
-            string remark = looper.Invoke(() => AndroidScreen.Current?.Do(command));
+            // The numbers are those of the settled screen, as the user sees it when typing.
+            if (!settled)
+                Settle();
+            string remark = looper.Invoke(() =>
+            {
+                var screen = AndroidScreen.Current;
+                if (screen == null)
+                    return null;
+                screen.Render();
+                return screen.Do(command);
+            });
+            settled = false;
             Settle();
             string text = Written() + (remark == null ? "" : remark + "\n");
             return IsClosed ? text : text + looper.Invoke(() => AndroidScreen.Current?.Render() ?? "");
@@ -148,6 +160,7 @@ namespace PhoneHost
                 if (!looper.Invoke(() => AndroidScreen.Current?.Sync() ?? false))
                     break;
             }
+            settled = true;
         }
 
         void WaitIdle()
