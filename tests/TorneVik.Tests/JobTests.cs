@@ -35,7 +35,7 @@ namespace TorneVik.Tests
             screen = phone.Do("ok");
             Assert.Contains("Obnoviť", screen);
             App.StartServer(port);
-            screen = phone.Tap(screen, "Obnoviť");
+            screen = phone.Until(phone.Tap(screen, "Obnoviť"), "[1]");
             Assert.Contains("Kamzíkova Stráň", phone.Do(Summer ? "1" : "show"));
         }
 
@@ -194,12 +194,12 @@ namespace TorneVik.Tests
                 Assert.Contains("browser: https://www.company.example/", phone.Tap(screen, "Ochrana"));
                 screen = phone.Do(Screen.Number(screen, "picker:") + " English");
                 Assert.Contains("ALERT: Zmeniť jazyk aplikácie?", screen);
-                screen = phone.Do("yes");
+                screen = phone.Until(phone.Do("yes"), "-- NORTHERN HILLS --");
                 Assert.Contains("Resorts", screen);
                 Assert.Contains("-- NORTHERN HILLS --", screen);
                 Assert.Equal("en", Parametre.Lang);
                 screen = phone.Tap(screen, "Settings");
-                Assert.Contains("Kamzíkova Stráň", phone.Tap(screen, "Refresh"));
+                Assert.Contains("Kamzíkova Stráň", phone.Until(phone.Tap(screen, "Refresh"), "Kamzíkova Stráň"));
             }
             finally
             {

@@ -26,6 +26,17 @@ namespace TorneVik.Tests
         }
 
         /// <summary>
+        /// The screen once it shows text: a reload (a new shell with its loading page) can take
+        /// longer than the phone waits for, as a user would look again.
+        /// </summary>
+        public static string Until(this PhoneHost.Phone phone, string screen, string text)
+        {
+            for (int i = 0; i < 20 && !screen.Contains(text); i++)
+                screen = phone.Do("show");
+            return screen;
+        }
+
+        /// <summary>
         /// The texts appear on the screen in this order.
         /// </summary>
         public static void InOrder(string screen, params string[] texts)
