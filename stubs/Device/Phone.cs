@@ -54,6 +54,10 @@ namespace PhoneHost
                 }
             }) { IsBackground = true, Name = "timer watch" }.Start();
             Network.Watch();
+            // Work the app queues must start at once to be seen: a starved pool (two cores, the
+            // host's own threads blocked) would hold it back past the quiet time.
+            ThreadPool.GetMinThreads(out int workers, out int ports);
+            ThreadPool.SetMinThreads(Math.Max(workers, 32), ports);
             app = new AsyncLocal<Phone>(AppWork);
             // The UI thread takes the caller's execution context when it starts.
             app.Value = this;
