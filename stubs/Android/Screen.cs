@@ -4,6 +4,7 @@
 // platform-enabled, sends Appearing and Disappearing as pages come and go, shows alerts and
 // waits for their answer, and raises taps through the same calls the renderers use.
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -451,6 +452,10 @@ namespace Xamarin.Forms.Platform.Android
                         Rows(list);
                         return;
                     case Map map:
+                        // What the map shows: its centre and radius, and the user's dot.
+                        if (map.VisibleRegion != null)
+                            lines.Add(string.Format(CultureInfo.InvariantCulture, "map: {0:0.####},{1:0.####} {2:0.#} km{3}", map.VisibleRegion.Center.Latitude,
+                                map.VisibleRegion.Center.Longitude, map.VisibleRegion.Radius.Kilometers, map.IsShowingUser ? ", you are here" : ""));
                         foreach (var pin in map.Pins.ToList())
                         {
                             n = Add(new Usable { Tap = () => pin.SendMarkerClick() });

@@ -154,6 +154,7 @@ namespace TorneVik.Tests
             string screen = phone.Do("5");
             Assert.Contains("ALERT: Aplikácia použije vašu polohu", screen);
             screen = phone.Do("ok");
+            Assert.Contains("map: 49.1,19.3 50 km, you are here", screen);
             Assert.Contains("pin: Kamzíkova Stráň", screen);
             Assert.Contains("pin: Orlia Skala", screen);
             Assert.DoesNotContain("Vlčí Žľab", screen);
