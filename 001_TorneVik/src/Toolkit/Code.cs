@@ -107,6 +107,15 @@ namespace TorneVik.Toolkit
         }
 
         /// <summary>
+        /// Search text of a name, built like HiCam.Search: lower-cased with Slovak and Czech
+        /// accents stripped, so "Štrbské Pleso" becomes "strbske pleso". Null gives "".
+        /// </summary>
+        public static string SearchText(string name)
+        {
+            return (name ?? string.Empty).ToLower().Replace("ľ", "l").Replace("š", "s").Replace("č", "c").Replace("ť", "t").Replace("ž", "z").Replace("ý", "y").Replace("á", "a").Replace("í", "i").Replace("é", "e").Replace("ú", "u").Replace("ň", "n").Replace("ô", "o").Replace("ó", "o").Replace("ě", "e").Replace("ŕ", "r").Replace("ä", "a").Replace("ř", "r");
+        }
+
+        /// <summary>
         /// Tab and page titles are upper case on Android, as its tabs show them. Without a
         /// platform (Forms not initialised) the text is left as it is.
         /// </summary>

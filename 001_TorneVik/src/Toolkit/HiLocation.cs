@@ -149,7 +149,7 @@ namespace TorneVik.Toolkit
         /// "Štrbské Pleso" becomes "strbske pleso". A null Name gives an empty string.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public string Search { get { return (this.Name ?? string.Empty).ToLower().Replace("ľ", "l").Replace("š", "s").Replace("č", "c").Replace("ť", "t").Replace("ž", "z").Replace("ý", "y").Replace("á", "a").Replace("í", "i").Replace("é", "e").Replace("ú", "u").Replace("ň", "n").Replace("ô", "o").Replace("ó", "o").Replace("ě", "e").Replace("ŕ", "r").Replace("ä", "a").Replace("ř", "r"); } }
+        public string Search { get { return Code.SearchText(this.Name); } }
 
         /// <summary>
         /// The image links of the cameras that have one, in feed order; null when there is none.
@@ -292,7 +292,7 @@ namespace TorneVik.Toolkit
             {
                 if (this.Loc_lifts == null || this.Loc_lifts.Lift == null || this.Loc_lifts.Lift.Count == 0)
                     return null;
-                return string.Format("{0}/{1}", this.Loc_lifts.Lift.Count(c => c.Status_code != "0" && c.Status_code != "2"), this.Loc_lifts.Lift.Count);
+                return string.Format("{0}/{1}", Get_Lifts(), this.Loc_lifts.Lift.Count);
             }
         }
 

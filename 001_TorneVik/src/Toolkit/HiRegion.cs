@@ -27,6 +27,6 @@ namespace TorneVik.Toolkit
         /// "Žilinský" becomes "zilinsky". A null Name gives an empty string.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public string Search { get { return (this.Name ?? string.Empty).ToLower().Replace("ľ", "l").Replace("š", "s").Replace("č", "c").Replace("ť", "t").Replace("ž", "z").Replace("ý", "y").Replace("á", "a").Replace("í", "i").Replace("é", "e").Replace("ú", "u").Replace("ň", "n").Replace("ô", "o").Replace("ó", "o").Replace("ě", "e").Replace("ŕ", "r").Replace("ä", "a").Replace("ř", "r"); } }
+        public string Search { get { return Code.SearchText(this.Name); } }
     }
 }
