@@ -128,6 +128,7 @@ namespace TorneVik
                     // Key 6 and Value 8, May and September go to StrediskaPage.
                     MainThread.BeginInvokeOnMainThread(async () =>
                     {
+                        await UserPermission.GetPositionAsync();
                         // navigace (UI thread)
                         if (DateTime.Now.Month < Parametre.LetnaSezona.Key || DateTime.Now.Month > Parametre.LetnaSezona.Value)
                         {

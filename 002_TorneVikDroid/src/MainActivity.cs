@@ -1,5 +1,7 @@
 using Android.App;
+using Android.Content.PM;
 using Android.OS;
+using Android.Runtime;
 
 namespace TorneVik.Droid
 {
@@ -13,6 +15,13 @@ namespace TorneVik.Droid
             Xamarin.Essentials.Platform.Init(this, savedInstanceState);
             global::Xamarin.Forms.Forms.Init(this, savedInstanceState);
             LoadApplication(new App());
+        }
+
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
+        {
+            Xamarin.Essentials.Platform.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
         }
     }
 }

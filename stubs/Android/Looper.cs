@@ -37,8 +37,6 @@ namespace Android.OS
             return looper;
         }
 
-        public Thread Thread => thread;
-
         public bool IsCurrentThread => Thread.CurrentThread == thread;
 
         /// <summary>

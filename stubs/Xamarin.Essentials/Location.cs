@@ -1,6 +1,6 @@
-// Stand-in for the Xamarin.Essentials package: the location permission and the last known
-// location, answered from the device's settings TORNEVIK_PERMISSION ("granted", else denied)
-// and TORNEVIK_LOCATION ("lat,lon"; no location when unset).
+// Stand-in for the Xamarin.Essentials package: the location permission, asked of the activity
+// given to Platform.Init (the device answers it), and the last known location, from the
+// device's setting TORNEVIK_LOCATION ("lat,lon"; no location when unset).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,8 +19,9 @@ namespace Xamarin.Essentials
 
     public static class Permissions
     {
-        // The answers given in this run, by permission; Unknown until one is requested.
-        static readonly Dictionary<Type, PermissionStatus> answers = new Dictionary<Type, PermissionStatus>();
+        // The answers given since the app started (Platform.Init), by permission; Unknown until
+        // one is requested.
+        internal static readonly Dictionary<Type, PermissionStatus> answers = new Dictionary<Type, PermissionStatus>();
 
         public static Task<PermissionStatus> CheckStatusAsync<TPermission>() where TPermission : BasePermission, new()
         {
@@ -42,21 +43,23 @@ namespace Xamarin.Essentials
                 }
             }
 
-            public virtual Task<PermissionStatus> RequestAsync()
+            // The Android permissions it stands for.
+            protected abstract string[] AndroidPermissions { get; }
+
+            public virtual async Task<PermissionStatus> RequestAsync()
             {
-                var status = string.Equals(Environment.GetEnvironmentVariable("TORNEVIK_PERMISSION")?.Trim(), "granted", StringComparison.OrdinalIgnoreCase)
-                    ? PermissionStatus.Granted
-                    : PermissionStatus.Denied;
+                var status = await Platform.RequestPermissions(AndroidPermissions);
                 lock (answers)
                 {
                     answers[GetType()] = status;
                 }
-                return Task.FromResult(status);
+                return status;
             }
         }
 
         public class LocationWhenInUse : BasePermission
         {
+            protected override string[] AndroidPermissions => new[] { "android.permission.ACCESS_COARSE_LOCATION", "android.permission.ACCESS_FINE_LOCATION" };
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Xamarin.Essentials package: Preferences, string values only. They live in
 // the device's file tornevik.preferences (a JSON object) in TORNEVIK_HOME, else the current
-// directory; read on first use, written on each Set and Remove.
+// directory; read on first use, written on each Set.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,14 +13,6 @@ namespace Xamarin.Essentials
         static readonly object gate = new object();
         static string path;
         static Dictionary<string, string> values;
-
-        public static bool ContainsKey(string key)
-        {
-            lock (gate)
-            {
-                return Load().ContainsKey(key);
-            }
-        }
 
         public static string Get(string key, string defaultValue)
         {
@@ -39,15 +31,6 @@ namespace Xamarin.Essentials
                     Load().Remove(key);
                 else
                     Load()[key] = value;
-                Save();
-            }
-        }
-
-        public static void Remove(string key)
-        {
-            lock (gate)
-            {
-                Load().Remove(key);
                 Save();
             }
         }

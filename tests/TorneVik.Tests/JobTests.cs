@@ -106,11 +106,9 @@ namespace TorneVik.Tests
         [Fact]
         public void WaterParksListSearchOpenAndNearestFirst()
         {
-            using var phone = App.Start(permission: "granted", location: "48.05,17.35");
-            phone.Do("5");
-            phone.Do("yes");
+            using var phone = App.Start(permission: "granted", location: "48.15,17.11");
             string screen = phone.Do("2");
-            Screen.InOrder(screen, "Moja poloha", "Termálny Park Zlatá Vlna", "km", "Akvapark Horúci Prameň", "km",
+            Screen.InOrder(screen, "Moja poloha", "Termálny Park Zlatá Vlna", "45.4  km", "Akvapark Horúci Prameň", "115.7  km",
                 "-- JUŽNÉ VRCHY --", "Akvapark Horúci Prameň | Otvorené | 25 - 34°C | 4/5", "-- ZÁPADNÁ NÍŽINA --");
             screen = phone.Do(Screen.Number(screen, "search:") + " vlna");
             Assert.DoesNotContain("Horúci Prameň |", screen);
@@ -140,7 +138,6 @@ namespace TorneVik.Tests
         {
             using var phone = App.Start();
             string screen = phone.Do("4");
-            string today = DateTime.Today.ToString("dd.MM.yyyy");
             Screen.InOrder(screen, "KAMZÍKOVA STRÁŇ | Nočný slalom", "ORLIA SKALA", "AKVAPARK HORÚCI PRAMEŇ", "JELENÍ VRCH");
             Assert.Equal(screen.IndexOf("Nočný slalom"), screen.LastIndexOf("Nočný slalom"));
             Assert.Contains("== Kamzíkova Stráň ==", phone.Tap(screen, "Nočný slalom"));
@@ -148,18 +145,25 @@ namespace TorneVik.Tests
         }
 
         [Fact]
-        public void MapAsksForPermissionPinsOpenResortsAndOpensTheirPage()
+        public void MapCentresOnTheUserOnceGrantedPinsOpenResortsAndOpensTheirPage()
         {
-            using var phone = App.Start(permission: "granted", location: "49.1,19.3");
-            string screen = phone.Do("5");
-            Assert.Contains("ALERT: Aplikácia použije vašu polohu", screen);
-            screen = phone.Do("ok");
-            Assert.Contains("map: 49.1,19.3 50 km, you are here", screen);
-            Assert.Contains("pin: Kamzíkova Stráň", screen);
-            Assert.Contains("pin: Orlia Skala", screen);
-            Assert.DoesNotContain("Vlčí Žľab", screen);
-            Assert.Equal(49.1, UserPermission.geoLat);
-            Assert.Contains("== Orlia Skala ==", phone.Tap(screen, "pin: Orlia Skala"));
+            using (var phone = App.Start())
+            {
+                string screen = phone.Do("5");
+                Assert.Contains("ALERT: Aplikácia použije vašu polohu", screen);
+                screen = phone.Do("ok");
+                Assert.Contains("map: 49.1967,19.281 200 km", screen);
+                Assert.DoesNotContain("you are here", screen);
+            }
+            using (var phone = App.Start(permission: "granted", location: "48.15,17.11"))
+            {
+                string screen = phone.Do("5");
+                Assert.Contains("map: 48.15,17.11 50 km, you are here", screen);
+                Assert.Contains("pin: Kamzíkova Stráň", screen);
+                Assert.Contains("pin: Orlia Skala", screen);
+                Assert.DoesNotContain("Vlčí Žľab", screen);
+                Assert.Contains("== Orlia Skala ==", phone.Tap(screen, "pin: Orlia Skala"));
+            }
         }
 
         [Fact]

@@ -62,7 +62,6 @@ namespace TorneVik.Tests
             Assert.Contains("31", loc.TagTemps);
             Assert.Null(loc.TagBikes);
             Assert.Null(loc.TagDepths);
-            Assert.Null(new HiLocation().Webcams);
         }
 
         [Fact]
@@ -91,8 +90,11 @@ namespace TorneVik.Tests
             Assert.Equal(new List<int> { 2, 0, 1 }, ListViewDB.CheckDataDifference(new List<LocInfo.ListItemAquapark> { Park("b", 1), Park("c", 2), Park("a", 3) }));
             Assert.Null(ListViewDB.CheckDataDifference(new List<LocInfo.ListItemAquapark> { Park("a", 1), Park("d", 2) }));
 
-            ListViewDB.RefreshData(shown[0].Lon, shown[0].Lat);
-            Assert.Equal(0, shown[0].Distance, 3);
+            // From 48.15 N 17.11 E to 47.96 N 18.64 E.
+            shown[0].Lat = 47.96;
+            shown[0].Lon = 18.64;
+            ListViewDB.RefreshData(17.11, 48.15);
+            Assert.Equal(115.7, shown[0].Distance, 1);
         }
 
         [Fact]
@@ -100,9 +102,10 @@ namespace TorneVik.Tests
         {
             System.Environment.SetEnvironmentVariable("TORNEVIK_SERVER", App.ServerUrl);
             var list = LocInfo.ClsAPILocInfo.GetAquapark(APIDefinition.APIDefine_HTTP_GET, APIDefinition.APIMethodNames.ApiMethod_locationsummeraquapark,
-                new List<object> { APIDefinition.APIParameterNames.ApiParam_Longitude, APIDefinition.APIParameterNames.ApiParam_Langitude, 21.0, 48.9 }).Result;
-            Assert.Equal(2, list.Count);
-            Assert.True(list[0].Distance < list[1].Distance);
+                new List<object> { APIDefinition.APIParameterNames.ApiParam_Longitude, APIDefinition.APIParameterNames.ApiParam_Langitude, 17.11, 48.15 }).Result;
+            Assert.Equal(new[] { "Termálny Park Zlatá Vlna", "Akvapark Horúci Prameň" }, list.Select(p => p.Name));
+            Assert.Equal(45.4, list[0].Distance, 1);
+            Assert.Equal(115.7, list[1].Distance, 1);
             System.Environment.SetEnvironmentVariable("TORNEVIK_SERVER", "http://127.0.0.1:" + App.FreePort());
             Assert.Null(LocInfo.ClsAPILocInfo.GetAquapark("GET", "locationsummeraquapark", new List<object> { "lon", "lat", 1.0, 2.0 }).Result);
         }

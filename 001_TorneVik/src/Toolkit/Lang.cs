@@ -22,13 +22,5 @@ namespace TorneVik.Toolkit
             get { return _Name; }
             set { SetProperty(ref _Name, value); }
         }
-
-        /// <summary>
-        /// The picker shows an item's text, so it is the language name.
-        /// </summary>
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }
