@@ -13,8 +13,8 @@ namespace TorneVik
         #region ---- HANDLING GEO-POSITION ----
 
         /// <summary>
-        /// Async void: callers cannot await it, and any failure is only written to the debug
-        /// output.
+        /// Async void: callers cannot await it; a failure is written to the debug output and
+        /// clears the updating indicator.
         /// </summary>
         private async void RefreshListView(double geoLong, double geoLat)
         {
@@ -55,13 +55,12 @@ namespace TorneVik
                     }
                 }
 
-                // This sits inside the try, so an exception from the service or the row update
-                // skips it and the updating indicator stays on.
                 ListViewUIFunc.FinishListViewUpdating(m_pStackListView);
             }
             catch (Exception e)
             {
                 Debug.WriteLine("error - " + e.Message);
+                ListViewUIFunc.FinishListViewUpdating(m_pStackListView);
             }
         }
 

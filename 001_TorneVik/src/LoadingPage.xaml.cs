@@ -43,7 +43,7 @@ namespace TorneVik
 
         /// <summary>
         /// Navigation needs both feeds to parse. A missing feed shows the retry button and an
-        /// alert, while a thrown exception is only reported.
+        /// alert, while a thrown exception is reported and shows the retry button.
         /// </summary>
         private async Task LoadData()
         {
@@ -158,6 +158,12 @@ namespace TorneVik
                 // Any exception from the steps above lands here, labelled ParseFeed whichever step
                 // threw.
                 GoogleAnalytics.Current.Tracker.SendException("ParseFeed: " + ex.Message, false);
+                MainThread.BeginInvokeOnMainThread(() =>
+                {
+                    retryButton.IsVisible = true;
+                    activityIndicator.IsVisible = false;
+                    activityIndicator.IsRunning = false;
+                });
             }
         }
     }

@@ -42,9 +42,9 @@ namespace TorneVik
             {
                 HiLocation ski = (HiLocation)e.Item;
 
-                // A resort found in the winter list opens the winter page, even if it also has a
-                // summer entry.
-                if(AppData.Strediska.Any(a => a.Id == ski.Id))
+                // The winter entry opens the winter page and the summer entry the summer page,
+                // even where both seasons list the same resort.
+                if(AppData.Strediska.Contains(ski))
                     Navigation.PushAsync(new StrediskoPage(ski.Id));
                 else
                     Navigation.PushAsync(new StrediskoSummerPage(ski.Id));

@@ -51,12 +51,12 @@ namespace TorneVik
                     // Android are handled; other platforms open nothing.
                     if (Device.RuntimePlatform == "iOS")
                     {
-                        await Launcher.OpenAsync(string.Format("http://maps.apple.com/?q={0}", loc.Loc_info.Mail_address));
+                        await Launcher.OpenAsync(string.Format("http://maps.apple.com/?q={0}", Uri.EscapeDataString(loc.Loc_info.Mail_address)));
                     }
 
                     if (Device.RuntimePlatform == "Android")
                     {
-                        await Launcher.OpenAsync(string.Format("geo:0,0?q={0}", loc.Loc_info.Mail_address));
+                        await Launcher.OpenAsync(string.Format("geo:0,0?q={0}", Uri.EscapeDataString(loc.Loc_info.Mail_address)));
                     }
                 }
             }
@@ -105,7 +105,7 @@ namespace TorneVik
             }
         }
 
-        void OnEmailTapped(object sender, EventArgs args)
+        async void OnEmailTapped(object sender, EventArgs args)
         {
             try
             {
@@ -121,7 +121,7 @@ namespace TorneVik
 
                 GoogleAnalytics.Current.Tracker.SendEvent("Contact - Email", loc.Name, emailText);
 
-                Email.ComposeAsync(
+                await Email.ComposeAsync(
                     "TorneVik.sk App",
                     "",
                     new[] { emailText }

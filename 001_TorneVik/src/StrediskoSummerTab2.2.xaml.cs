@@ -27,11 +27,10 @@ namespace TorneVik;
             public void ShowOperation()
             {
                 page.gridtb2.Text = selected.Loc_info_summer.Operation_text;
-                // int.Parse throws on a missing or non-numeric code, and nothing here catches it.
                 // The hours are appended only when the code is above 2 and Opertime exists and
-                // does not contain "00:00". For example, "Open" with "09:00-17:00" becomes "Open,
-                // 09:00-17:00".
-                if (int.Parse(selected.Loc_info_summer.Operation_code) > 2 && selected.Loc_info_summer.Opertime != null && !selected.Loc_info_summer.Opertime.Contains("00:00"))
+                // does not contain "00:00"; a missing or non-numeric code appends nothing. For
+                // example, "Open" with "09:00-17:00" becomes "Open, 09:00-17:00".
+                if (int.TryParse(selected.Loc_info_summer.Operation_code, out int code) && code > 2 && selected.Loc_info_summer.Opertime != null && !selected.Loc_info_summer.Opertime.Contains("00:00"))
                 {
                     page.gridtb2.Text = page.gridtb2.Text + ", " + selected.Loc_info_summer.Opertime;
                 }
@@ -136,7 +135,7 @@ namespace TorneVik;
                         };
                         Image image1 = new()
                         {
-                            Source = TorneVik.Toolkit.Code.UniqueUri(cam1.Media.Last_image.Link),
+                            Source = TorneVik.Toolkit.Code.UniqueUri(cam1.Media.Last_image?.Link),
                             Margin = 0.0,
                             Aspect = Aspect.AspectFill
                         };
@@ -241,7 +240,7 @@ namespace TorneVik;
                                     };
                                     Image image = new()
                                     {
-                                        Source = TorneVik.Toolkit.Code.UniqueUri(cam.Media.Last_image.Link),
+                                        Source = TorneVik.Toolkit.Code.UniqueUri(cam.Media.Last_image?.Link),
                                         Margin = 0.0,
                                         Aspect = Aspect.AspectFill
                                     };
@@ -353,7 +352,9 @@ namespace TorneVik;
                                     });
                                 }
                                 closeRecognizer.Tapped += this.closeMapHandler;
-                                page.mapGrid.GestureRecognizers.Add(closeRecognizer);
+                                // The first tap gives mapGrid its one close recognizer.
+                                if (page.mapGrid.GestureRecognizers.Count == 0)
+                                    page.mapGrid.GestureRecognizers.Add(closeRecognizer);
                                 page.mapGrid.IsVisible = true;
                                 Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent("Load PanoMap", selected.Name, map.Name, 1L);
                             });

@@ -33,6 +33,7 @@ namespace TorneVik
                     this.Navigation.PushModalAsync(new CameraPage(cam));
                 }
             };
+            ((View)sender).GestureRecognizers.Add(tapCam);
         }
     }
 }

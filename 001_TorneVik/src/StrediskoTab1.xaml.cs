@@ -39,9 +39,9 @@ namespace TorneVik
                     // Without coordinates the address is searched in the platform's map app. Other
                     // platforms open nothing.
                     if (Device.RuntimePlatform == "iOS")
-                        await Launcher.OpenAsync($"http://maps.apple.com/?q={data.Loc_info.Mail_address}");
+                        await Launcher.OpenAsync($"http://maps.apple.com/?q={Uri.EscapeDataString(data.Loc_info.Mail_address)}");
                     else if (Device.RuntimePlatform == "Android")
-                        await Launcher.OpenAsync($"geo:0,0?q={data.Loc_info.Mail_address}");
+                        await Launcher.OpenAsync($"geo:0,0?q={Uri.EscapeDataString(data.Loc_info.Mail_address)}");
                 }
             }
             catch
@@ -79,7 +79,7 @@ namespace TorneVik
             }
         }
 
-        void OnEmailTapped(object sender, EventArgs args)
+        async void OnEmailTapped(object sender, EventArgs args)
         {
             try
             {
@@ -91,7 +91,7 @@ namespace TorneVik
                     mail = mail.Split(',').FirstOrDefault();
                 }
                 GoogleAnalytics.Current.Tracker.SendEvent("Contact - Email", data.Name, mail);
-                Email.ComposeAsync("TorneVik.sk App", "", new[] { mail });
+                await Email.ComposeAsync("TorneVik.sk App", "", new[] { mail });
             }
             catch
             {

@@ -152,11 +152,11 @@ namespace TorneVik
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
                     gridtb2.Text = selected.Loc_info_winter.Operation_text;
-                    // Operation_code must parse as an integer. The time is appended only for codes
-                    // above 2 and only when it does not contain "00:00". For example,
+                    // The time is appended only for codes above 2 and only when it does not
+                    // contain "00:00"; a missing or non-numeric code appends nothing. For example,
                     // Operation_text "Open" with Opertime "8:30 - 16:00" gives "Open, 8:30 -
                     // 16:00".
-                    if (Int32.Parse(selected.Loc_info_winter.Operation_code) > 2
+                    if (Int32.TryParse(selected.Loc_info_winter.Operation_code, out Int32 code) && code > 2
                         && selected.Loc_info_winter.Opertime != null
                         && !selected.Loc_info_winter.Opertime.Contains("00:00"))
                     {
@@ -187,7 +187,7 @@ namespace TorneVik
                     // The info row appears only for Operation_code above 2, the same threshold
                     // used for the opening time.
                     if (selected.Loc_info_winter.Nightskiingtime_info != null
-                        && Int32.Parse(selected.Loc_info_winter.Operation_code) > 2)
+                        && Int32.TryParse(selected.Loc_info_winter.Operation_code, out Int32 code) && code > 2)
                     {
                         row2 = AppResources.txtLocPagePivotItem2NightSkiLbl + selected.Loc_info_winter.Nightskiingtime_info;
                     }
@@ -205,10 +205,11 @@ namespace TorneVik
                 MainThread.BeginInvokeOnMainThread(() => {
                     tb22.Text = selected.Loc_info_winter.Snow;
 
-                    // The snow type is shown only when the slope snow height parses to a number
-                    // above 0. Null or "0" shows "-". ToLower uses the current culture.
+                    // The snow type is shown only when the slope snow height parses to a whole
+                    // number above 0. Null, "0" or a height that won't parse shows "-". ToLower
+                    // uses the current culture.
                     if (selected.Loc_info_winter.Snowheight_slopes != null 
-                        && Int32.Parse(selected.Loc_info_winter.Snowheight_slopes) > 0 
+                        && Int32.TryParse(selected.Loc_info_winter.Snowheight_slopes, out Int32 height) && height > 0 
                         && selected.Loc_info_winter.Snowtype_text != null)
                     {
                         tb22b.Text = selected.Loc_info_winter.Snowtype_text.ToLower();
@@ -269,7 +270,7 @@ namespace TorneVik
                         if (cam1.Media != null)
                         {
                             Grid kameraInnerStack = new Grid() { HeightRequest = (Device.Idiom == TargetIdiom.Phone ? 200 : 400) };
-                            Image kameraImage = new Image() { Source = Code.UniqueUri(cam1.Media.Last_image.Link), Margin = new Thickness(00), Aspect = Aspect.AspectFill };
+                            Image kameraImage = new Image() { Source = Code.UniqueUri(cam1.Media.Last_image?.Link), Margin = new Thickness(00), Aspect = Aspect.AspectFill };
                             // A tile can be tapped only when it has a video or image link. iOS
                             // pushes CameraPage onto the navigation stack, and other platforms
                             // open it modally.
@@ -384,7 +385,7 @@ namespace TorneVik
                                 if (cam.Media != null)
                                 {
                                     Grid kameraInnerStack = new Grid() { HeightRequest = (Device.Idiom == TargetIdiom.Phone ? 200 : 400) };
-                                    Image kameraImage = new Image() { Source = Code.UniqueUri(cam.Media.Last_image.Link), Margin = new Thickness(00), Aspect = Aspect.AspectFill };
+                                    Image kameraImage = new Image() { Source = Code.UniqueUri(cam.Media.Last_image?.Link), Margin = new Thickness(00), Aspect = Aspect.AspectFill };
                                     if ((cam.Media.Last_video != null && cam.Media.Last_video.Link != null)
                                         || (cam.Media.Last_image != null && cam.Media.Last_image.Link != null))
                                     {
@@ -481,14 +482,15 @@ namespace TorneVik
                             {
                                 // Tapping a thumbnail loads that map into the full-size image and
                                 // shows mapGrid. A tap on mapGrid, or the back button, hides it
-                                // again.
+                                // again; the first tap gives mapGrid its one close recognizer.
                                 mapImage.Source = map.Link_image;
                                 TapGestureRecognizer mapGridTap = new TapGestureRecognizer();
                                 mapGridTap.Tapped += (ss, ee) =>
                                 {
                                     mapGrid.IsVisible = false;
                                 };
-                                mapGrid.GestureRecognizers.Add(mapGridTap);
+                                if (mapGrid.GestureRecognizers.Count == 0)
+                                    mapGrid.GestureRecognizers.Add(mapGridTap);
                                 mapGrid.IsVisible = true;
                                 // One event for each enlargement, labelled with the resort name
                                 // and the map name.
@@ -554,6 +556,11 @@ namespace TorneVik
                                 {
                                     MainThread.BeginInvokeOnMainThread(() =>
                                     {
+                                        // An earlier appearance's request may have added the
+                                        // forecast while this one was under way.
+                                        if (WeatherLoaded)
+                                            return;
+
                                         // The API fills the temperature only when the resort has
                                         // none. The value is written back into selected, so this
                                         // model object keeps it.

@@ -76,6 +76,27 @@ namespace TorneVik.Tests
         }
 
         /// <summary>
+        /// A server on the port that answers every request with the text, until disposed.
+        /// </summary>
+        public static IDisposable Serve(int port, string text)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Start();
+            Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    var context = await listener.GetContextAsync();
+                    byte[] body = System.Text.Encoding.UTF8.GetBytes(text);
+                    await context.Response.OutputStream.WriteAsync(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            return listener;
+        }
+
+        /// <summary>
         /// Starts the phone against the FeedServer (or against url when given) with the device's
         /// permission answer and last known location.
         /// </summary>

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using MediaManager;
 using TorneVik.Toolkit;
 using Xunit;
@@ -33,6 +34,10 @@ namespace TorneVik.Tests
             string screen = phone.Screen();
             Assert.Contains("ALERT: Údaje sa nepodarilo načítať", screen);
             screen = phone.Do("ok");
+            Assert.Contains("Obnoviť", screen);
+            // A feed that fails while it is grouped (a resort without a region) offers retry too.
+            using (App.Serve(port, "{\"Strediska\":[{\"Id\":\"x\",\"Name\":\"X\"}]}"))
+                screen = phone.Tap(screen, "Obnoviť");
             Assert.Contains("Obnoviť", screen);
             App.StartServer(port);
             screen = phone.Until(phone.Tap(screen, "Obnoviť"), "[1]");
@@ -86,6 +91,19 @@ namespace TorneVik.Tests
             screen = phone.Tap(phone.Screen(), "Vlčí Žľab");
             Assert.Contains("*Prehľad*", screen);
             Assert.DoesNotContain("Podujatia", screen);
+
+            // No operation code, a snow height that is no whole number, and cameras with a video
+            // but no image: the overview still shows the night skiing, no snow and every camera.
+            var resort = Parametre.AppData.Strediska.Single(s => s.Name == "Kamzíkova Stráň");
+            resort.Loc_info_winter.Operation_code = null;
+            resort.Loc_info_winter.Snowheight_slopes = "80,5";
+            resort.Loc_cams.Cam[0].Media.Last_image = null;
+            resort.Loc_cams.Cam[1].Media.Last_image = null;
+            screen = phone.Tap(phone.Do("back"), "Kamzíkova Stráň");
+            Assert.Contains("Večerné lyžovanie: 18:00 - 21:00", screen);
+            Assert.Contains("bez snehu\n-\n", screen);
+            Assert.Contains("[image lesna.jpg]", screen);
+            Assert.Contains("video: playing Kamzíkova Stráň - Vrchol", phone.Do("7"));
         }
 
         [Fact]
@@ -177,8 +195,12 @@ namespace TorneVik.Tests
             Assert.Contains("z4", File.ReadAllText(Path.Combine(App.Home, "tornevik.preferences")));
             using (var phone = App.Start())
             {
+                // The summer entry of a resort that both seasons list opens the summer page.
+                Parametre.AppDataSummer.Strediska.Single(s => s.Name == "Orlia Skala").Id = "z4";
                 string screen = phone.Tap(phone.Do("1"), "Obľúbené");
                 Assert.Contains("Bukový Hrebeň", screen);
+                Assert.Contains("== Orlia Skala ==", phone.Tap(screen, "Orlia Skala"));
+                screen = phone.Do("back");
                 screen = phone.Tap(screen, "Bukový Hrebeň");
                 Assert.Contains("== Bukový Hrebeň ==", screen);
                 phone.Tap(screen, "Obľúbené");

@@ -90,8 +90,8 @@ namespace TorneVik.Toolkit
         }
 
         /// <summary>
-        /// The comma is added whenever either text is present, so a difficulty without a status
-        /// ends with ", ", and a status without a difficulty starts with ", ".
+        /// As in TagRow1, the comma appears only when both the difficulty and the status are
+        /// present.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
         public string TagRow2
@@ -100,7 +100,7 @@ namespace TorneVik.Toolkit
             {
                 return
                     (this.Difficulty_text != null ? this.Difficulty_text : string.Empty) +
-                    (this.Difficulty_text == null && this.Status_text == null ? string.Empty : ", ") +
+                    (this.Difficulty_text == null || this.Status_text == null ? string.Empty : ", ") +
                     (this.Status_text != null ? this.Status_text : string.Empty)
                     ;
             }

@@ -92,17 +92,16 @@ namespace TorneVik.Toolkit
             set { SetProperty(ref _Snowheight_slopes, value, "Snow"); }
         }
         /// <summary>
-        /// With no height, or a height of 0 or less, the result is the no-snow label. Otherwise it
-        /// is "80" + the centimetre label, or "50 - 120" + the label when min and max are both
-        /// positive and differ. A non-numeric Snowheight_slopes throws from the first parse,
-        /// because only the min and max parsing sits inside the try.
+        /// With no height, a height of 0 or less, or one that is not a whole number, the result is
+        /// the no-snow label. Otherwise it is "80" + the centimetre label, or "50 - 120" + the
+        /// label when min and max are both positive and differ.
         /// </summary>
         public string Get_Snowheight()
         {
             string result = RESX.AppResources.txtLocPagePivotItem2SnehLbl4;
             if (this.Snowheight_slopes != null)
             {
-                if (int.Parse(this.Snowheight_slopes) > 0)
+                if (int.TryParse(this.Snowheight_slopes, out int height) && height > 0)
                 {
                     result = this.Snowheight_slopes + RESX.AppResources.txtLocPagePivotItem2SnehLbl2;
 
