@@ -341,7 +341,6 @@ namespace TorneVik;
                             tapGestureRecognizer.Tapped += new EventHandler((object s, EventArgs e) =>
                             {
                                 page.mapImage.Source = map.Link_image;
-                                TapGestureRecognizer closeRecognizer = new();
                                 // Created once and shared, so every close recognizer hides the
                                 // same mapGrid.
                                 if (this.closeMapHandler == null)
@@ -351,10 +350,13 @@ namespace TorneVik;
                                         page.mapGrid.IsVisible = false;
                                     });
                                 }
-                                closeRecognizer.Tapped += this.closeMapHandler;
                                 // The first tap gives mapGrid its one close recognizer.
                                 if (page.mapGrid.GestureRecognizers.Count == 0)
+                                {
+                                    TapGestureRecognizer closeRecognizer = new();
+                                    closeRecognizer.Tapped += this.closeMapHandler;
                                     page.mapGrid.GestureRecognizers.Add(closeRecognizer);
+                                }
                                 page.mapGrid.IsVisible = true;
                                 Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent("Load PanoMap", selected.Name, map.Name, 1L);
                             });

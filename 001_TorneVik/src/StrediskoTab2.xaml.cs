@@ -484,13 +484,15 @@ namespace TorneVik
                                 // shows mapGrid. A tap on mapGrid, or the back button, hides it
                                 // again; the first tap gives mapGrid its one close recognizer.
                                 mapImage.Source = map.Link_image;
-                                TapGestureRecognizer mapGridTap = new TapGestureRecognizer();
-                                mapGridTap.Tapped += (ss, ee) =>
-                                {
-                                    mapGrid.IsVisible = false;
-                                };
                                 if (mapGrid.GestureRecognizers.Count == 0)
+                                {
+                                    TapGestureRecognizer mapGridTap = new TapGestureRecognizer();
+                                    mapGridTap.Tapped += (ss, ee) =>
+                                    {
+                                        mapGrid.IsVisible = false;
+                                    };
                                     mapGrid.GestureRecognizers.Add(mapGridTap);
+                                }
                                 mapGrid.IsVisible = true;
                                 // One event for each enlargement, labelled with the resort name
                                 // and the map name.

@@ -83,12 +83,12 @@ namespace TorneVik.Tests
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
+            byte[] body = System.Text.Encoding.UTF8.GetBytes(text);
             Task.Run(async () =>
             {
                 while (listener.IsListening)
                 {
                     var context = await listener.GetContextAsync();
-                    byte[] body = System.Text.Encoding.UTF8.GetBytes(text);
                     await context.Response.OutputStream.WriteAsync(body, 0, body.Length);
                     context.Response.Close();
                 }
