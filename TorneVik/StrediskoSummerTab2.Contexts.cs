@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using TorneVik.RESX;
 using TorneVik.Toolkit;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -18,7 +19,7 @@ namespace TorneVik;
         private sealed class LocationContext
         {
             public StrediskoSummerTab2 page;
-            public TorneVik.Toolkit.HiLocation selected;
+            public HiLocation selected;
             public EventHandler closeMapHandler;
 
             /// <summary>
@@ -87,11 +88,11 @@ namespace TorneVik;
                     // text instead.
                     if (selected.Loc_attractions != null && selected.Loc_attractions.Attraction != null && selected.Loc_attractions.Attraction.Count > 0)
                     {
-                        page.tb24.Text = string.Format("{0}/{1}", selected.Loc_attractions.Attraction.Where((HiAttraction w) => w.Status_code == "1").Count<HiAttraction>(), selected.Loc_attractions.Attraction.Count);
+                        page.tb24.Text = string.Format("{0}/{1}", selected.Loc_attractions.Attraction.Where(w => w.Status_code == "1").Count(), selected.Loc_attractions.Attraction.Count);
                     }
                     else
                     {
-                        page.tb24.Text = TorneVik.RESX.AppResources.xNotAvailable;
+                        page.tb24.Text = AppResources.xNotAvailable;
                     }
                 }
                 catch
@@ -133,9 +134,9 @@ namespace TorneVik;
                         {
                             HeightRequest = (Device.Idiom == TargetIdiom.Phone) ? 200.0 : 400.0
                         };
-                        Image image1 = new()
+                        Image image = new()
                         {
-                            Source = TorneVik.Toolkit.Code.UniqueUri(cam1.Media.Last_image?.Link),
+                            Source = Code.UniqueUri(cam1.Media.Last_image?.Link),
                             Margin = 0.0,
                             Aspect = Aspect.AspectFill
                         };
@@ -144,7 +145,7 @@ namespace TorneVik;
                             TapGestureRecognizer tgr = new();
                             // On iOS the camera page is pushed onto the navigation stack. Other
                             // platforms open it modally.
-                            tgr.Tapped += new EventHandler((object s, EventArgs e) =>
+                            tgr.Tapped += (s, e) =>
                             {
                                 if (Device.RuntimePlatform == "iOS")
                                 {
@@ -152,21 +153,21 @@ namespace TorneVik;
                                     return;
                                 }
                                 page.Navigation.PushModalAsync(new CameraPage(cam1));
-                            });
+                            };
                             cameraGrid.GestureRecognizers.Add(tgr);
                         }
-                        cameraGrid.Children.Add(image1);
+                        cameraGrid.Children.Add(image);
                         // A video gets a bar with the play glyph and the date. A still image only
                         // gets the camera glyph instead.
                         if (cam1.Media.Last_video != null && cam1.Media.Last_video.Link != null)
                         {
-                            Grid grid = new()
+                            Grid videoBar = new()
                             {
                                 BackgroundColor = (Color)Application.Current.Resources["App11Color"],
                                 Padding = new Thickness(15.0, 10.0, 15.0, 10.0),
                                 VerticalOptions = LayoutOptions.End
                             };
-                            Label label = new()
+                            Label playIcon = new()
                             {
                                 Text = "\uf04b",
                                 Style = (Style)Application.Current.Resources["labelStyle"],
@@ -175,7 +176,7 @@ namespace TorneVik;
                                 FontFamily = "FA-S",
                                 TextColor = (Color)Application.Current.Resources["App2Color"]
                             };
-                            Label label2 = new()
+                            Label dateLabel = new()
                             {
                                 Text = cam1.Datum,
                                 Style = (Style)Application.Current.Resources["labelStyle"],
@@ -185,9 +186,9 @@ namespace TorneVik;
                                 HorizontalTextAlignment = TextAlignment.End,
                                 TextColor = (Color)Application.Current.Resources["App2Color"]
                             };
-                            grid.Children.Add(label);
-                            grid.Children.Add(label2);
-                            cameraGrid.Children.Add(grid);
+                            videoBar.Children.Add(playIcon);
+                            videoBar.Children.Add(dateLabel);
+                            cameraGrid.Children.Add(videoBar);
                         }
                         else if (cam1.Media.Last_image != null && cam1.Media.Last_image.Link != null)
                         {
@@ -197,7 +198,7 @@ namespace TorneVik;
                                 Padding = new Thickness(15.0, 10.0, 15.0, 10.0),
                                 VerticalOptions = LayoutOptions.End
                             };
-                            Label label3 = new()
+                            Label cameraIcon = new()
                             {
                                 Text = "\uf030",
                                 Style = (Style)Application.Current.Resources["labelStyle"],
@@ -206,7 +207,7 @@ namespace TorneVik;
                                 FontFamily = "FA-S",
                                 TextColor = (Color)Application.Current.Resources["App2Color"]
                             };
-                            Label label4 = new()
+                            Label dateLabel = new()
                             {
                                 Text = cam1.Datum,
                                 Style = (Style)Application.Current.Resources["labelStyle"],
@@ -216,8 +217,8 @@ namespace TorneVik;
                                 HorizontalTextAlignment = TextAlignment.End,
                                 TextColor = (Color)Application.Current.Resources["App2Color"]
                             };
-                            imageBar.Children.Add(label3);
-                            imageBar.Children.Add(label4);
+                            imageBar.Children.Add(cameraIcon);
+                            imageBar.Children.Add(dateLabel);
                             cameraGrid.Children.Add(imageBar);
                         }
                         page.kameraStack.Children.Add(cameraGrid);
@@ -227,71 +228,67 @@ namespace TorneVik;
                     // After one fill the count rises, so later calls add nothing.
                     if (selected.Loc_cams.Cam.Count > 1 && page.kameryStack.Children.Count == 1)
                     {
-                        using (List<HiCam>.Enumerator enumerator = selected.Loc_cams.Cam.Skip(1).ToList<HiCam>().GetEnumerator())
+                        foreach (HiCam cam in selected.Loc_cams.Cam.Skip(1).ToList())
                         {
-                            while (enumerator.MoveNext())
+                            if (cam.Media != null)
                             {
-                                HiCam cam = enumerator.Current;
-                                if (cam.Media != null)
+                                Grid camGrid = new()
                                 {
-                                    Grid camGrid = new()
+                                    HeightRequest = (Device.Idiom == TargetIdiom.Phone) ? 200.0 : 400.0
+                                };
+                                Image image = new()
+                                {
+                                    Source = Code.UniqueUri(cam.Media.Last_image?.Link),
+                                    Margin = 0.0,
+                                    Aspect = Aspect.AspectFill
+                                };
+                                if (cam.Media.Last_video != null && cam.Media.Last_video.Link != null || (cam.Media.Last_image != null && cam.Media.Last_image.Link != null))
+                                {
+                                    TapGestureRecognizer tapGestureRecognizer = new();
+                                    tapGestureRecognizer.Tapped += (ss, ee) =>
                                     {
-                                        HeightRequest = (Device.Idiom == TargetIdiom.Phone) ? 200.0 : 400.0
+                                        if (Device.RuntimePlatform == "iOS")
+                                        {
+                                            page.Navigation.PushAsync(new CameraPage(cam));
+                                            return;
+                                        }
+                                        page.Navigation.PushModalAsync(new CameraPage(cam));
                                     };
-                                    Image image = new()
-                                    {
-                                        Source = TorneVik.Toolkit.Code.UniqueUri(cam.Media.Last_image?.Link),
-                                        Margin = 0.0,
-                                        Aspect = Aspect.AspectFill
-                                    };
-                                    if (cam.Media.Last_video != null && cam.Media.Last_video.Link != null || (cam.Media.Last_image != null && cam.Media.Last_image.Link != null))
-                                    {
-                                        TapGestureRecognizer tapGestureRecognizer = new();
-                                        tapGestureRecognizer.Tapped += new EventHandler((object ss, EventArgs ee) =>
-                                        {
-                                            if (Device.RuntimePlatform == "iOS")
-                                            {
-                                                page.Navigation.PushAsync(new CameraPage(cam));
-                                                return;
-                                            }
-                                            page.Navigation.PushModalAsync(new CameraPage(cam));
-                                        });
-                                        camGrid.GestureRecognizers.Add(tapGestureRecognizer);
-                                    }
-                                    camGrid.Children.Add(image);
-                                    if (cam.Media.Last_video != null && cam.Media.Last_video.Link != null)
-                                    {
-                                        Grid videoBar = new()
-                                        {
-                                            BackgroundColor = (Color)Application.Current.Resources["App11Color"],
-                                            Padding = new Thickness(15.0, 10.0, 15.0, 10.0),
-                                            VerticalOptions = LayoutOptions.End
-                                        };
-                                        Label playIcon = new()
-                                        {
-                                            Text = "\uf04b",
-                                            Style = (Style)Application.Current.Resources["labelStyle"],
-                                            VerticalOptions = LayoutOptions.Center,
-                                            VerticalTextAlignment = TextAlignment.Center,
-                                            FontFamily = "FA-S",
-                                            TextColor = (Color)Application.Current.Resources["App2Color"]
-                                        };
-                                        Label dateLabel = new()
-                                        {
-                                            Text = cam.Datum,
-                                            Style = (Style)Application.Current.Resources["labelStyle"],
-                                            VerticalOptions = LayoutOptions.Center,
-                                            VerticalTextAlignment = TextAlignment.Center,
-                                            HorizontalOptions = LayoutOptions.End,
-                                            HorizontalTextAlignment = TextAlignment.End,
-                                            TextColor = (Color)Application.Current.Resources["App2Color"]
-                                        };
-                                        videoBar.Children.Add(playIcon);
-                                        videoBar.Children.Add(dateLabel);
-                                        camGrid.Children.Add(videoBar);
-                                    }
-                                    page.kameryStack.Children.Add(camGrid);
+                                    camGrid.GestureRecognizers.Add(tapGestureRecognizer);
                                 }
+                                camGrid.Children.Add(image);
+                                if (cam.Media.Last_video != null && cam.Media.Last_video.Link != null)
+                                {
+                                    Grid videoBar = new()
+                                    {
+                                        BackgroundColor = (Color)Application.Current.Resources["App11Color"],
+                                        Padding = new Thickness(15.0, 10.0, 15.0, 10.0),
+                                        VerticalOptions = LayoutOptions.End
+                                    };
+                                    Label playIcon = new()
+                                    {
+                                        Text = "\uf04b",
+                                        Style = (Style)Application.Current.Resources["labelStyle"],
+                                        VerticalOptions = LayoutOptions.Center,
+                                        VerticalTextAlignment = TextAlignment.Center,
+                                        FontFamily = "FA-S",
+                                        TextColor = (Color)Application.Current.Resources["App2Color"]
+                                    };
+                                    Label dateLabel = new()
+                                    {
+                                        Text = cam.Datum,
+                                        Style = (Style)Application.Current.Resources["labelStyle"],
+                                        VerticalOptions = LayoutOptions.Center,
+                                        VerticalTextAlignment = TextAlignment.Center,
+                                        HorizontalOptions = LayoutOptions.End,
+                                        HorizontalTextAlignment = TextAlignment.End,
+                                        TextColor = (Color)Application.Current.Resources["App2Color"]
+                                    };
+                                    videoBar.Children.Add(playIcon);
+                                    videoBar.Children.Add(dateLabel);
+                                    camGrid.Children.Add(videoBar);
+                                }
+                                page.kameryStack.Children.Add(camGrid);
                             }
                         }
                         // The stack is made visible only if at least one extra tile was actually
@@ -305,14 +302,14 @@ namespace TorneVik;
                 }
                 else if (page.kameraStack.Children.Count == 0 && selected.Image != null && selected.Image != string.Empty)
                 {
-                    Image image2 = new()
+                    Image resortImage = new()
                     {
-                        Source = TorneVik.Toolkit.Code.UniqueUri(selected.Image),
+                        Source = Code.UniqueUri(selected.Image),
                         HeightRequest = (Device.Idiom == TargetIdiom.Phone) ? 200.0 : 400.0
                     };
-                    image2.Margin = 0.0;
-                    image2.Aspect = Aspect.AspectFill;
-                    page.kameraStack.Children.Add(image2);
+                    resortImage.Margin = 0.0;
+                    resortImage.Aspect = Aspect.AspectFill;
+                    page.kameraStack.Children.Add(resortImage);
                     page.kameraStack.IsVisible = true;
                 }
             }
@@ -324,45 +321,41 @@ namespace TorneVik;
             {
                 if (selected.Loc_info_summer != null && selected.Loc_info_summer.Pano_maps_static != null && selected.Loc_info_summer.Pano_maps_static.Pano_map.Count > 0 && page.mapyStack.Children.Count == 1)
                 {
-                    using (IEnumerator<HiPano_Map> enumerator = selected.Loc_info_summer.Pano_maps_static.Pano_map.GetEnumerator())
+                    foreach (HiPano_Map map in selected.Loc_info_summer.Pano_maps_static.Pano_map)
                     {
-                        while (enumerator.MoveNext())
+                        Image image = new()
                         {
-                            HiPano_Map map = enumerator.Current;
-                            Image image = new()
+                            Source = map.Link_image,
+                            Margin = 0.0,
+                            Aspect = Aspect.AspectFill
+                        };
+                        TapGestureRecognizer tapGestureRecognizer = new();
+                        // A tap shows the full map in mapGrid and reports the map name to
+                        // analytics.
+                        tapGestureRecognizer.Tapped += (s, e) =>
+                        {
+                            page.mapImage.Source = map.Link_image;
+                            // Created once and shared, so every close recognizer hides the
+                            // same mapGrid.
+                            if (this.closeMapHandler == null)
                             {
-                                Source = map.Link_image,
-                                Margin = 0.0,
-                                Aspect = Aspect.AspectFill
-                            };
-                            TapGestureRecognizer tapGestureRecognizer = new();
-                            // A tap shows the full map in mapGrid and reports the map name to
-                            // analytics.
-                            tapGestureRecognizer.Tapped += new EventHandler((object s, EventArgs e) =>
+                                this.closeMapHandler = (ss, ee) =>
+                                {
+                                    page.mapGrid.IsVisible = false;
+                                };
+                            }
+                            // The first tap gives mapGrid its one close recognizer.
+                            if (page.mapGrid.GestureRecognizers.Count == 0)
                             {
-                                page.mapImage.Source = map.Link_image;
-                                // Created once and shared, so every close recognizer hides the
-                                // same mapGrid.
-                                if (this.closeMapHandler == null)
-                                {
-                                    this.closeMapHandler = new EventHandler((object ss, EventArgs ee) =>
-                                    {
-                                        page.mapGrid.IsVisible = false;
-                                    });
-                                }
-                                // The first tap gives mapGrid its one close recognizer.
-                                if (page.mapGrid.GestureRecognizers.Count == 0)
-                                {
-                                    TapGestureRecognizer closeRecognizer = new();
-                                    closeRecognizer.Tapped += this.closeMapHandler;
-                                    page.mapGrid.GestureRecognizers.Add(closeRecognizer);
-                                }
-                                page.mapGrid.IsVisible = true;
-                                Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent("Load PanoMap", selected.Name, map.Name, 1L);
-                            });
-                            image.GestureRecognizers.Add(tapGestureRecognizer);
-                            page.mapyStack.Children.Add(image);
-                        }
+                                TapGestureRecognizer closeRecognizer = new();
+                                closeRecognizer.Tapped += this.closeMapHandler;
+                                page.mapGrid.GestureRecognizers.Add(closeRecognizer);
+                            }
+                            page.mapGrid.IsVisible = true;
+                            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent("Load PanoMap", selected.Name, map.Name, 1);
+                        };
+                        image.GestureRecognizers.Add(tapGestureRecognizer);
+                        page.mapyStack.Children.Add(image);
                     }
                     page.mapyStack.IsVisible = true;
                 }
@@ -385,7 +378,7 @@ namespace TorneVik;
                 // fill it later.
                 if (selected.Loc_info_summer.Temp_0700 != null)
                 {
-                    page.gridtb4.Text = selected.Loc_info_summer.Temp_0700 + TorneVik.RESX.AppResources.txtLocPagePivotItem2TempLbl;
+                    page.gridtb4.Text = selected.Loc_info_summer.Temp_0700 + AppResources.txtLocPagePivotItem2TempLbl;
                 }
             }
             /// <summary>
@@ -419,7 +412,7 @@ namespace TorneVik;
                             {
                                 // Formatted with one decimal, so 12.34 becomes "12.3".
                                 selected.Loc_info_summer.Temp_0700 = hwd.HiWeathers[0].Temperature.ToString("0.0");
-                                page.gridtb4.Text = selected.Loc_info_summer.Temp_0700 + TorneVik.RESX.AppResources.txtLocPagePivotItem2TempLbl;
+                                page.gridtb4.Text = selected.Loc_info_summer.Temp_0700 + AppResources.txtLocPagePivotItem2TempLbl;
                             }
                             if (selected.Loc_info_summer.Weather_0700_code == null || selected.Loc_info_summer.Weather_0700_code == "")
                             {
@@ -431,38 +424,36 @@ namespace TorneVik;
                             forecastGrid.ColumnDefinitions.Add(new ColumnDefinition());
                             forecastGrid.ColumnDefinitions.Add(new ColumnDefinition());
                             forecastGrid.ColumnDefinitions.Add(new ColumnDefinition());
-                            // The grid has five equal columns, one per day. j is copied to x so
-                            // each column index stays fixed.
+                            // The grid has five equal columns, one per day.
                             for (int j = 0; j < 5; j++)
                             {
-                                int a = 0;
+                                int offset = 0;
                                 // With more than five entries the first one is skipped. Six
                                 // entries show indices 1 to 5, and exactly five show indices 0 to
                                 // 4.
                                 if (hwd.HiWeathers.Count > 5)
                                 {
-                                    a = 1;
+                                    offset = 1;
                                 }
-                                int x = j;
                                 StackLayout forecastElement = new();
                                 forecastElement.Children.Add(new Image
                                 {
                                     WidthRequest = 32.0,
                                     HeightRequest = 32.0,
-                                    Source = "pocasie" + hwd.HiWeathers[x + a].Icon + ".png",
+                                    Source = "pocasie" + hwd.HiWeathers[j + offset].Icon + ".png",
                                     HorizontalOptions = LayoutOptions.CenterAndExpand
                                 });
                                 forecastElement.Children.Add(new Label
                                 {
-                                    Text = Math.Round(hwd.HiWeathers[x + a].Temperature, 0).ToString() + TorneVik.RESX.AppResources.txtLocPagePivotItem2TempLbl,
+                                    Text = Math.Round(hwd.HiWeathers[j + offset].Temperature, 0).ToString() + AppResources.txtLocPagePivotItem2TempLbl,
                                     HorizontalOptions = LayoutOptions.Center,
                                     HorizontalTextAlignment = TextAlignment.Center
                                 });
-                                forecastGrid.Children.Add(forecastElement, x, 0);
+                                forecastGrid.Children.Add(forecastElement, j, 0);
                             }
                             page.resortInfo.Children.Add(new Label
                             {
-                                Text = TorneVik.RESX.AppResources.txtWeatherForecast,
+                                Text = AppResources.txtWeatherForecast,
                                 Style = (Style)Application.Current.Resources["labelStyleBig"],
                                 FontAttributes = FontAttributes.Bold,
                                 TextColor = (Color)Application.Current.Resources["App4Color"]
@@ -473,8 +464,8 @@ namespace TorneVik;
                             page.WeatherLoaded = true;
                             // The age of the data is measured against hwd.Date. Anything older
                             // than five seconds is reported to analytics as "Cached".
-                            double ts = (DateTime.Now - hwd.Date).TotalSeconds;
-                            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent("Load Weather", selected.Name, (ts > 5.0) ? "Cached" : "Not Cached", 1L);
+                            double seconds = (DateTime.Now - hwd.Date).TotalSeconds;
+                            Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker.SendEvent("Load Weather", selected.Name, (seconds > 5.0) ? "Cached" : "Not Cached", 1);
                         });
                     }
                 }
