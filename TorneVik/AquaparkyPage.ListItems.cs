@@ -26,7 +26,7 @@ namespace TorneVik
                 // longitude then latitude.
                 List<object> pApiParam = new List<object>();
                 pApiParam.Add(APIDefinition.APIParameterNames.ApiParam_Longitude);
-                pApiParam.Add(APIDefinition.APIParameterNames.ApiParam_Langitude);
+                pApiParam.Add(APIDefinition.APIParameterNames.ApiParam_Latitude);
                 pApiParam.Add(geoLong);
                 pApiParam.Add(geoLat);
 

@@ -11,7 +11,7 @@ namespace TorneVik
 {
     public partial class StrediskoSummerTab2 : ContentPage
     {
-        async void Obj_Clicked(object sender, EventArgs e)
+        async void Camera_Clicked(object sender, EventArgs e)
         {
             TorneVik.Toolkit.HiCam cam = new TorneVik.Toolkit.HiCam();
             // The page's BindingContext must be a string camera id; any other type throws

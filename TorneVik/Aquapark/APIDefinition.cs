@@ -10,7 +10,7 @@ namespace TorneVik
         public static class APIParameterNames
         {
             public const string ApiParam_Longitude = "lon";
-            public const string ApiParam_Langitude = "lat";
+            public const string ApiParam_Latitude = "lat";
         }
 
         public static class APIMethodNames

@@ -102,7 +102,7 @@ namespace TorneVik.Tests
         {
             System.Environment.SetEnvironmentVariable("TORNEVIK_SERVER", App.ServerUrl);
             var list = LocInfo.ClsAPILocInfo.GetAquapark(APIDefinition.APIDefine_HTTP_GET, APIDefinition.APIMethodNames.ApiMethod_locationsummeraquapark,
-                new List<object> { APIDefinition.APIParameterNames.ApiParam_Longitude, APIDefinition.APIParameterNames.ApiParam_Langitude, 17.11, 48.15 }).Result;
+                new List<object> { APIDefinition.APIParameterNames.ApiParam_Longitude, APIDefinition.APIParameterNames.ApiParam_Latitude, 17.11, 48.15 }).Result;
             Assert.Equal(new[] { "Termálny Park Zlatá Vlna", "Akvapark Horúci Prameň" }, list.Select(p => p.Name));
             Assert.Equal(45.4, list[0].Distance, 1);
             Assert.Equal(115.7, list[1].Distance, 1);
