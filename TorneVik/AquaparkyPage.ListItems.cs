@@ -204,9 +204,9 @@ namespace TorneVik
             switch (Device.RuntimePlatform)
             {
                 case Device.Android:
-                    return 6;
+                    return GlobalResources.SPACING_ANDROID;
                 case Device.iOS:
-                    return 8;
+                    return GlobalResources.SPACING_IOS;
                 default:
                     return 0;
             }

@@ -8,7 +8,7 @@ namespace TorneVik
         // identifikator zoznamu najblizsich akvaparkov (ListViewDB._ListViewIdentifier)
         public const int AQUAPARK_LIST = 1;
 
-        // medzery medzi prvkami riadku, ako GetListSpacing
+        // medzery medzi prvkami riadku (GetListSpacing)
         public const double SPACING_ANDROID = 6;
         public const double SPACING_IOS = 8;
     }

@@ -13,7 +13,7 @@ namespace TorneVik.Tests
     /// </summary>
     public class JobTests
     {
-        static bool Summer => DateTime.Now.Month >= 6 && DateTime.Now.Month <= 8;
+        static bool Summer => DateTime.Now.Month >= Parametre.LetnaSezona.Key && DateTime.Now.Month <= Parametre.LetnaSezona.Value;
 
         [Fact]
         public void StartLoadsBothFeedsAndOpensTheSeasonsList()
