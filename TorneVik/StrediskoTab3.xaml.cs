@@ -100,12 +100,12 @@ namespace TorneVik
             }
 
             //show results
-            var groupByte = composedGoupings.GroupBy(s => s.Typ)
+            var groupsByType = composedGoupings.GroupBy(s => s.Typ)
               .Select(sGroup => new Grouping<string, HiWinter>(sGroup.Key, sGroup));
             // Groups keep the order in which each Typ first appears: slopes, then attractions,
             // then trails. For example, 2 slopes and 3 trails give two groups and no attractions
             // header. Kinds whose upper-cased names match would merge into one group.
-            ObservableCollection<Grouping<string, HiWinter>> grouped = new ObservableCollection<Grouping<string, HiWinter>>(groupByte);
+            ObservableCollection<Grouping<string, HiWinter>> grouped = new ObservableCollection<Grouping<string, HiWinter>>(groupsByType);
 
             // LoadData runs off the UI thread, so the list is set on the main thread.
             Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
